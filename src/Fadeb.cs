@@ -1,0 +1,11 @@
+using System;
+
+/// <summary>
+/// The values are In 0 and Out 1, the same as Fade.
+/// </summary>
+[Serializable]
+public enum Fadeb : int
+{
+	In = 0,
+	Out = 1,
+}

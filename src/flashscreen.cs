@@ -1,0 +1,57 @@
+using System;
+using UnityEngine;
+
+/// <summary>
+/// Draws a full-screen texture that starts opaque and fades to clear.
+/// </summary>
+[Serializable]
+public class flashscreen : MonoBehaviour
+{
+	public Texture2D fadeOutTexture;
+	public float fadeSpeed;
+	public int drawDepth;
+	private float alpha;
+	private int fadeDir;
+	
+	public flashscreen()
+	{
+		this.fadeSpeed = 0.01f;
+		this.drawDepth = -1000;
+		this.alpha = 1f;
+		this.fadeDir = -1;
+	}
+	
+	public virtual void OnGUI()
+	{
+		// alpha changes by fadeSpeed per second, so 0.01 takes about 100 seconds to fade fully;
+		// OnGUI may run several times per frame.
+		this.alpha = ((float) (this.alpha + ((float) this.fadeDir * this.fadeSpeed) * Time.deltaTime));
+		this.alpha = ((float) Mathf.Clamp01(this.alpha));
+		Color guiColor = GUI.color;
+		guiColor.a = this.alpha;
+		GUI.color = guiColor;
+		// A drawDepth of -1000 draws this above GUI with higher depth.
+		GUI.depth = this.drawDepth;
+		GUI.DrawTexture(new Rect(((float) 0), ((float) 0), ((float) Screen.width), ((float) Screen.height)), this.fadeOutTexture);
+	}
+	
+	public virtual void fadeIn()
+	{
+		this.fadeDir = -1;
+	}
+	
+	public virtual void fadeOut()
+	{
+		this.fadeDir = 1;
+	}
+	
+	public virtual void Start()
+	{
+		this.alpha = 1;
+		this.fadeIn();
+	}
+	
+	public virtual void Main()
+	{
+	}
+}
