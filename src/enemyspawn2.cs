@@ -26,7 +26,7 @@ public class enemyspawn2 : MonoBehaviour
 
 	public int success = 1;
 
-	public  fadescreen fading;
+	public  flashscreen fading;
 	public  fadesound activesound;
 	public  fadesound_background activebg;
 	public  fadeheart activeheart;
@@ -48,7 +48,7 @@ public class enemyspawn2 : MonoBehaviour
 
 	public virtual void Awake ()
 	{
-		fading = FindObjectOfType(typeof(fadescreen)) as fadescreen;
+		fading = FindObjectOfType(typeof(flashscreen)) as flashscreen;
 		activesilence = FindObjectOfType(typeof(fadesilence)) as fadesilence;
 		activeheart = FindObjectOfType(typeof(fadeheart)) as fadeheart;
 		activesound = FindObjectOfType(typeof(fadesound)) as fadesound;

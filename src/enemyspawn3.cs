@@ -36,7 +36,7 @@ public class enemyspawn3 : MonoBehaviour
 
 	public int success = 2;
 	
-	public  fadescreen fading;
+	public  flashscreen fading;
 	public  fademusic activemusic;
 	public  fadesound activesound;
 	public  fadesound_background activebg;
@@ -68,7 +68,7 @@ public class enemyspawn3 : MonoBehaviour
 
 	public virtual void Awake ()
 	{
-		fading = FindObjectOfType(typeof(fadescreen)) as fadescreen;
+		fading = FindObjectOfType(typeof(flashscreen)) as flashscreen;
 		activesilence = FindObjectOfType(typeof(fadesilence)) as fadesilence;
 		activeheart = FindObjectOfType(typeof(fadeheart)) as fadeheart;
 		activesound = FindObjectOfType(typeof(fadesound)) as fadesound;
@@ -299,7 +299,7 @@ public class enemyspawn3 : MonoBehaviour
 		checkmonster = false;
 		
 		// In this case silence never reached its cue block, so the music states are set here.
-		if ( waitmonster < wait )
+		if ( waitmonster <= wait )
 		{
 			activesound.controlmusic = 2;
 			activemusic.controlcrazy = 2;
