@@ -157,6 +157,7 @@ public static class Host
 	internal static void Clear()
 	{
 		Scene.Clear();
+		Draws.Clear();
 		destroys.Clear();
 		started.Clear();
 		routines.Clear();
