@@ -131,13 +131,15 @@ public class enemyspawn3 : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Started every frame while the light is on. While chargeswitch is false, each start waits 0.1
-	/// s and then about 2 s with chargecount at 1, which hides the bar and blocks F.
+	/// Started every frame while the light is on. The first start after the light comes back on
+	/// (chargeswitch false) waits 0.1 s and then about 2 s with chargecount at 1, which hides the bar
+	/// and blocks F.
 	/// </summary>
 	public virtual IEnumerator charging ()
 	{
 		if ( !chargeswitch )
 		{
+			chargeswitch = true;
 			yield return new WaitForSeconds (0.1f);
 			chargecount = 1;
 			while ( chargelight < chargecount )

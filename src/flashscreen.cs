@@ -24,9 +24,12 @@ public class flashscreen : MonoBehaviour
 	public virtual void OnGUI()
 	{
 		// alpha changes by fadeSpeed per second, so 0.01 takes about 100 seconds to fade fully;
-		// OnGUI may run several times per frame.
-		this.alpha = ((float) (this.alpha + ((float) this.fadeDir * this.fadeSpeed) * Time.deltaTime));
-		this.alpha = ((float) Mathf.Clamp01(this.alpha));
+		// OnGUI runs for several events each frame, so alpha moves on the repaint alone.
+		if (Event.current.type == EventType.Repaint)
+		{
+			this.alpha = ((float) (this.alpha + ((float) this.fadeDir * this.fadeSpeed) * Time.deltaTime));
+			this.alpha = ((float) Mathf.Clamp01(this.alpha));
+		}
 		Color guiColor = GUI.color;
 		guiColor.a = this.alpha;
 		GUI.color = guiColor;

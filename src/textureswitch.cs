@@ -21,9 +21,9 @@ public class textureswitch : MonoBehaviour
 	{
 		if (this.textures == 1)
 		{
-			// This starts a new coroutine every frame until switcher resets textures to 0, about
-			// 0.15 seconds later.
+			// Reset at once, so each setting to 1 starts one flicker of about 0.15 seconds.
 			this.StartCoroutine(this.switcher());
+			this.textures = 0;
 		}
 		if (this.textures == 2)
 		{

@@ -21,8 +21,9 @@ public class textureswitch2 : MonoBehaviour
 	{
 		if (this.textures2 == 1)
 		{
-			// Starts a new coroutine every frame while textures2 stays 1.
+			// Reset at once, so each setting to 1 starts one flicker.
 			this.StartCoroutine(this.switcher2());
+			this.textures2 = 0;
 		}
 		if (this.textures2 == 2)
 		{

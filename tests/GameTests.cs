@@ -167,6 +167,12 @@ public class GameTests
 		Assert.True(Light().enabled);
 		Host.Run(2);
 		Assert.Equal(80, Bar());
+		// Off and on again soon after a recharge: it recharges once more.
+		F();
+		F();
+		Host.Run(0.2f);
+		Assert.Null(Bar());
+		Host.Run(2);
 		F();
 		Assert.False(Light().enabled);
 		Host.Run(6.5f);
@@ -238,15 +244,16 @@ public class GameTests
 		Material material = Find("lamp").GetComponent<Renderer>().material;
 		Program.Command($"set lamp {control} 1");
 		List<string> seen = new List<string>();
-		for (int frame = 0; frame < 25; frame++)
+		for (int frame = 0; frame < 12; frame++)
 		{
 			Host.Frame();
 			seen.Add(material.mainTexture.name);
 		}
 		Assert.True(seen.Zip(seen.Skip(1)).Count(p => p.First != p.Second) >= 3, string.Join(" ", seen));
 		Assert.Equal("Texture2", seen.Last());
+		// One flicker for one setting: nothing left running turns Texture3 back.
 		Program.Command($"set lamp {control} 2");
-		Host.Frame();
+		Host.Run(0.3f);
 		Assert.Equal("Texture3", material.mainTexture.name);
 	}
 

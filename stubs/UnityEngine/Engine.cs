@@ -46,6 +46,13 @@ public static class GUI
 	public static void DrawTexture(Rect position, Texture image) => Host.Draws.Add((position, image, color));
 }
 
+/// <summary>The GUI event that OnGUI handles: the host calls OnGUI once a frame, for the repaint.</summary>
+public class Event
+{
+	public static readonly Event current = new Event();
+	public EventType type => EventType.Repaint;
+}
+
 public static class Screen
 {
 	public const int width = 800;

@@ -62,6 +62,11 @@ public enum KeyCode
 	F1,
 }
 
+public enum EventType
+{
+	Repaint,
+}
+
 public class WaitForSeconds
 {
 	internal readonly float seconds;
