@@ -57,15 +57,13 @@ public class enemyspawn2 : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		bool serText = true;
-
 		// After death, axis input is cleared every frame so the player cannot move.
 		if (canMove == false)
 		{
 			MouseInput();
 		}
 
-		if (checkmonster == serText)
+		if (checkmonster)
 		{
 			counting();
 		}
@@ -80,7 +78,7 @@ public class enemyspawn2 : MonoBehaviour
 		}
 		// With the light on, the dark timer is refilled every frame. Setting lastSecond to 0 makes
 		// the first dark frame count a second at once.
-		if (lightcheck == serText)
+		if (lightcheck)
 		{
 			soundplayed = false;
 			roundTime = 7;
@@ -88,7 +86,7 @@ public class enemyspawn2 : MonoBehaviour
 		}
 		// dieindark runs up to its first yield inside StartCoroutine, so starting it every frame
 		// ticks roundTime once per whole second of Time.time.
-		if (lightcheck != serText)
+		if (!lightcheck)
 		{
 			StartCoroutine (dieindark ());
 		}
@@ -151,14 +149,12 @@ public class enemyspawn2 : MonoBehaviour
 	/// </summary>
 	public virtual void counting()
 	{
-		bool serText = true;
-		
 		deathSecond = Mathf.FloorToInt(Time.time);
 		if ((int)deathSecond > deathLast)
 		{
 			deathTime -= 1;
 		}
-		if (deathTime > 1 && lightcheck == serText )
+		if (deathTime > 1 && lightcheck)
 		{
 			StartCoroutine (die ());
 		}

@@ -79,14 +79,12 @@ public class enemyspawn3 : MonoBehaviour
 
 	public virtual void Update ()
 	{
-		bool serText = true;
-
 		if (canMove == false)
 		{
 			MouseInput();
 		}
 
-		if (checkmonster == serText)
+		if (checkmonster)
 		{
 			counting();
 		}
@@ -100,7 +98,7 @@ public class enemyspawn3 : MonoBehaviour
 		{
 			lightcheck = !lightcheck;
 		}
-		if (lightcheck == serText)
+		if (lightcheck)
 		{
 			StartCoroutine (charging());
 			soundplayed = false;
@@ -108,7 +106,7 @@ public class enemyspawn3 : MonoBehaviour
 			lastSecond= 0;
 			ResetTimer();
 		}
-		if (lightcheck != serText)
+		if (!lightcheck)
 		{
 			StartCoroutine (dieindark ());
 			// Arms the recharge for the next time the light is switched on.
@@ -252,14 +250,12 @@ public class enemyspawn3 : MonoBehaviour
 
 	public virtual void counting()
 	{
-		bool serText = true;
-		
 		deathSecond = Mathf.FloorToInt(Time.time);
 		if ((int)deathSecond > deathLast)
 		{
 			deathTime -= 1;
 		}
-		if (deathTime > 1 && lightcheck == serText )
+		if (deathTime > 1 && lightcheck)
 		{
 			StartCoroutine (die ());
 		}
