@@ -21,23 +21,23 @@ public class fadeheart : MonoBehaviour
 	{
 		if (this.controlheart == 1)
 		{
-			this.StartCoroutine(this.FadeHeart((float) this.fadeTime, Fade.In));
+			this.StartCoroutine(this.FadeHeart(this.fadeTime, Fade.In));
 			this.controlheart = 0;
 		}
 		if (this.controlheart == 2)
 		{
-			this.StartCoroutine(this.FadeHeart((float) this.fadeTime, Fade.Out));
+			this.StartCoroutine(this.FadeHeart(this.fadeTime, Fade.Out));
 			this.controlheart = 0;
 		}
 	}
 	
 	public virtual IEnumerator FadeHeart(float timer, Fade fadeType)
 	{
-		float start = ((float) (fadeType != Fade.In ? 1f : 0));
-		float end = ((float) (fadeType != Fade.In ? 0 : 1f));
+		float start = fadeType != Fade.In ? 1f : 0;
+		float end = fadeType != Fade.In ? 0 : 1f;
 		float i = 0;
 		float step = 1 / timer;
-		while (i <= (float) 1f)
+		while (i <= 1f)
 		{
 			i += step * Time.deltaTime;
 			this.audio.volume = Mathf.Lerp(start, end, i);

@@ -21,23 +21,23 @@ public class fademonster : MonoBehaviour
 	{
 		if (this.controlmonster == 1)
 		{
-			this.StartCoroutine(this.FadeMonster((float) this.fadeTime, Fade.In));
+			this.StartCoroutine(this.FadeMonster(this.fadeTime, Fade.In));
 			this.controlmonster = 0;
 		}
 		if (this.controlmonster == 3)
 		{
-			this.StartCoroutine(this.FadeMonster((float) this.fadeTime, Fade.Out));
+			this.StartCoroutine(this.FadeMonster(this.fadeTime, Fade.Out));
 			this.controlmonster = 0;
 		}
 	}
 	
 	public virtual IEnumerator FadeMonster(float timer, Fade fadeType)
 	{
-		float start = ((float) (fadeType != Fade.In ? 1f : 0));
-		float end = ((float) (fadeType != Fade.In ? 0 : 1f));
+		float start = fadeType != Fade.In ? 1f : 0;
+		float end = fadeType != Fade.In ? 0 : 1f;
 		float i = 0;
 		float step = 1 / timer;
-		while (i <= (float) 1f)
+		while (i <= 1f)
 		{
 			i += step * Time.deltaTime;
 			this.audio.volume = Mathf.Lerp(start, end, i);

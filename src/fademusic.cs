@@ -21,23 +21,23 @@ public class fademusic : MonoBehaviour
 	{
 		if (this.controlcrazy == 1)
 		{
-			this.StartCoroutine(this.FadeCrazy((float) this.fadeTime, Fade.In));
+			this.StartCoroutine(this.FadeCrazy(this.fadeTime, Fade.In));
 			this.controlcrazy = 0;
 		}
 		if (this.controlcrazy == 2)
 		{
-			this.StartCoroutine(this.FadeCrazy((float) this.fadeTime, Fade.Out));
+			this.StartCoroutine(this.FadeCrazy(this.fadeTime, Fade.Out));
 			this.controlcrazy = 0;
 		}
 	}
 	
 	public virtual IEnumerator FadeCrazy(float timer, Fade fadeType)
 	{
-		float start = ((float) (fadeType != Fade.In ? 1f : 0));
-		float end = ((float) (fadeType != Fade.In ? 0 : 1f));
+		float start = fadeType != Fade.In ? 1f : 0;
+		float end = fadeType != Fade.In ? 0 : 1f;
 		float i = 0;
 		float step = 1 / timer;
-		while (i <= (float) 1f)
+		while (i <= 1f)
 		{
 			i += step * Time.deltaTime;
 			this.audio.volume = Mathf.Lerp(start, end, i);

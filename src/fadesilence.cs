@@ -21,23 +21,23 @@ public class fadesilence : MonoBehaviour
 	{
 		if (this.controlsilence == 1)
 		{
-			this.StartCoroutine(this.FadeSilence((float) this.fadeTime, Fade.In));
+			this.StartCoroutine(this.FadeSilence(this.fadeTime, Fade.In));
 			this.controlsilence = 0;
 		}
 		if (this.controlsilence == 2)
 		{
-			this.StartCoroutine(this.FadeSilence((float) this.fadeTime, Fade.Out));
+			this.StartCoroutine(this.FadeSilence(this.fadeTime, Fade.Out));
 			this.controlsilence = 0;
 		}
 	}
 	
 	public virtual IEnumerator FadeSilence(float timer, Fade fadeType)
 	{
-		float start = ((float) (fadeType != Fade.In ? 1f : 0));
-		float end = ((float) (fadeType != Fade.In ? 0 : 1f));
+		float start = fadeType != Fade.In ? 1f : 0;
+		float end = fadeType != Fade.In ? 0 : 1f;
 		float i = 0;
 		float step = 1 / timer;
-		while (i <= (float) 1f)
+		while (i <= 1f)
 		{
 			i += step * Time.deltaTime;
 			this.audio.volume = Mathf.Lerp(start, end, i);

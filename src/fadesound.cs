@@ -21,12 +21,12 @@ public class fadesound : MonoBehaviour
 	{
 		if (this.controlmusic == 1)
 		{
-			this.StartCoroutine(this.FadeEvent((float) this.fadeTime, Fade.In));
+			this.StartCoroutine(this.FadeEvent(this.fadeTime, Fade.In));
 			this.controlmusic = 0;
 		}
 		if (this.controlmusic == 2)
 		{
-			this.StartCoroutine(this.FadeEvent((float) this.fadeTime, Fade.Out));
+			this.StartCoroutine(this.FadeEvent(this.fadeTime, Fade.Out));
 			this.controlmusic = 0;
 		}
 	}
@@ -35,13 +35,13 @@ public class fadesound : MonoBehaviour
 	{
 		// Volume runs between 0 and 0.2, never full volume. With fadeTime 2, i grows by 0.5 per
 		// second.
-		float start = ((float) (fadeType != Fade.In ? 0.2f : 0));
-		float end = ((float) (fadeType != Fade.In ? 0 : 0.2f));
+		float start = fadeType != Fade.In ? 0.2f : 0;
+		float end = fadeType != Fade.In ? 0 : 0.2f;
 		float i = 0;
 		float step = 1 / timer;
 		// Loops while i is at most 1, so the last frame lerps with i slightly above 1, which Lerp
 		// clamps.
-		while (i <= (float) 1f)
+		while (i <= 1f)
 		{
 			i += step * Time.deltaTime;
 			this.audio.volume = Mathf.Lerp(start, end, i);

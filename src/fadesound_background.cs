@@ -26,25 +26,25 @@ public class fadesound_background : MonoBehaviour
 	{
 		if (this.controlbg == 1)
 		{
-			this.StartCoroutine(this.FadeBG((float) this.fadeTime, Fade.In));
+			this.StartCoroutine(this.FadeBG(this.fadeTime, Fade.In));
 			this.controlbg = 0;
 		}
 		if (this.controlbg == 2)
 		{
-			this.StartCoroutine(this.FadeBG((float) this.fadeTime, Fade.Out));
+			this.StartCoroutine(this.FadeBG(this.fadeTime, Fade.Out));
 			this.controlbg = 0;
 		}
 	}
 	
 	public virtual IEnumerator FadeBG(float timer, Fade fadeType)
 	{
-		float start = ((float) (fadeType != Fade.In ? 1f : 0));
-		float end = ((float) (fadeType != Fade.In ? 0 : 1f));
+		float start = fadeType != Fade.In ? 1f : 0;
+		float end = fadeType != Fade.In ? 0 : 1f;
 		float i = 0;
 		// step is 1/timer, so fadeTime 2 gives a two-second fade; a zero fadeTime makes step
 		// infinite and the fade finishes in one frame.
 		float step = 1 / timer;
-		while (i <= (float) 1f)
+		while (i <= 1f)
 		{
 			i += step * Time.deltaTime;
 			this.audio.volume = Mathf.Lerp(start, end, i);

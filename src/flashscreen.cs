@@ -27,15 +27,15 @@ public class flashscreen : MonoBehaviour
 		// OnGUI runs for several events each frame, so alpha moves on the repaint alone.
 		if (Event.current.type == EventType.Repaint)
 		{
-			this.alpha = ((float) (this.alpha + ((float) this.fadeDir * this.fadeSpeed) * Time.deltaTime));
-			this.alpha = ((float) Mathf.Clamp01(this.alpha));
+			this.alpha = this.alpha + this.fadeDir * this.fadeSpeed * Time.deltaTime;
+			this.alpha = Mathf.Clamp01(this.alpha);
 		}
 		Color guiColor = GUI.color;
 		guiColor.a = this.alpha;
 		GUI.color = guiColor;
 		// A drawDepth of -1000 draws this above GUI with higher depth.
 		GUI.depth = this.drawDepth;
-		GUI.DrawTexture(new Rect(((float) 0), ((float) 0), ((float) Screen.width), ((float) Screen.height)), this.fadeOutTexture);
+		GUI.DrawTexture(new Rect(0, 0, Screen.width, Screen.height), this.fadeOutTexture);
 	}
 	
 	public virtual void fadeIn()

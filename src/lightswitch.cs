@@ -30,7 +30,7 @@ public class lightswitch : MonoBehaviour
 				this.light1.enabled = !this.light1.enabled;
 				// Range with int arguments excludes the maximum, so any index in flashSound can be
 				// picked; an empty array throws.
-				AudioClip flash = this.flashSound[UnityEngine.Random.Range(0, ((System.Array) this.flashSound).Length)];
+				AudioClip flash = this.flashSound[UnityEngine.Random.Range(0, this.flashSound.Length)];
 				this.audio.clip = flash;
 				this.audio.Play();
 			}

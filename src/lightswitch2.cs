@@ -28,7 +28,7 @@ public class lightswitch2 : MonoBehaviour
 			{
 				this.light2.enabled = !this.light2.enabled;
 				// Range excludes the upper bound; flashSound2 needs at least one clip.
-				AudioClip flash2 = this.flashSound2[UnityEngine.Random.Range(0, ((System.Array) this.flashSound2).Length)];
+				AudioClip flash2 = this.flashSound2[UnityEngine.Random.Range(0, this.flashSound2.Length)];
 				this.audio.clip = flash2;
 				this.audio.Play();
 			}
