@@ -48,8 +48,4 @@ public class fadesound : MonoBehaviour
 			yield return null;
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

@@ -51,8 +51,4 @@ public class fadesound_background : MonoBehaviour
 			yield return null;
 		}
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

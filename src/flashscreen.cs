@@ -53,8 +53,4 @@ public class flashscreen : MonoBehaviour
 		this.alpha = 1;
 		this.fadeIn();
 	}
-	
-	public virtual void Main()
-	{
-	}
 }

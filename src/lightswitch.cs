@@ -11,10 +11,6 @@ public class lightswitch : MonoBehaviour
 	public enemyspawn3 lightcontrol;
 	public AudioClip[] flashSound;
 	
-	public lightswitch()
-	{
-	}
-	
 	public virtual void Awake()
 	{
 		// Takes the first enemyspawn3 in the scene when the object wakes.
@@ -35,9 +31,5 @@ public class lightswitch : MonoBehaviour
 				this.audio.Play();
 			}
 		}
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

@@ -11,10 +11,6 @@ public class lightswitch2 : MonoBehaviour
 	public enemyspawn4 lightcontrol2;
 	public AudioClip[] flashSound2;
 	
-	public lightswitch2()
-	{
-	}
-	
 	public virtual void Awake()
 	{
 		this.lightcontrol2 = ((enemyspawn4) UnityEngine.Object.FindObjectOfType(typeof(enemyspawn4)));
@@ -33,9 +29,5 @@ public class lightswitch2 : MonoBehaviour
 				this.audio.Play();
 			}
 		}
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

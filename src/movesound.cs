@@ -11,10 +11,6 @@ public class movesound : MonoBehaviour
 	public Transform thisobject;
 	public int movementcontrol;
 	
-	public movesound()
-	{
-	}
-	
 	public virtual void Update()
 	{
 		if (this.movementcontrol == 1)
@@ -23,9 +19,5 @@ public class movesound : MonoBehaviour
 			this.thisobject.position = this.theplayer.position;
 			this.movementcontrol = 0;
 		}
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

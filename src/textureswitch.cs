@@ -13,10 +13,6 @@ public class textureswitch : MonoBehaviour
 	public Texture2D Texture3;
 	public int textures;
 	
-	public textureswitch()
-	{
-	}
-	
 	public virtual void Update()
 	{
 		if (this.textures == 1)
@@ -48,9 +44,5 @@ public class textureswitch : MonoBehaviour
 	{
 		this.renderer.material.mainTexture = this.Texture3;
 		this.textures = 0;
-	}
-	
-	public virtual void Main()
-	{
 	}
 }

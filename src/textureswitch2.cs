@@ -13,10 +13,6 @@ public class textureswitch2 : MonoBehaviour
 	public Texture2D Texture3;
 	public int textures2;
 	
-	public textureswitch2()
-	{
-	}
-	
 	public virtual void Update()
 	{
 		if (this.textures2 == 1)
@@ -48,9 +44,5 @@ public class textureswitch2 : MonoBehaviour
 	{
 		this.renderer.material.mainTexture = this.Texture3;
 		this.textures2 = 0;
-	}
-	
-	public virtual void Main()
-	{
 	}
 }
