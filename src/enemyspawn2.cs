@@ -117,10 +117,10 @@ public class enemyspawn2 : MonoBehaviour
 		// 10 + 4 + 1 = 15 s, one second after silence sets checkmonster.
 		yield return new WaitForSeconds (wait + silent +1);
 
-		GameObject skapa = GameObject.FindWithTag ("Player");
+		GameObject player = GameObject.FindWithTag ("Player");
 		// skappos starts as its inspector value, so it acts as an offset from the player.
-		skappos += skapa.transform.position;
-		clone = Instantiate(prefab, skappos, skapa.transform.rotation);
+		skappos += player.transform.position;
+		clone = Instantiate(prefab, skappos, player.transform.rotation);
 	}
 
 	public virtual IEnumerator silence () 

@@ -181,9 +181,9 @@ public class enemyspawn3 : MonoBehaviour
 		// The spawn lands 1.3 s after silence sets checkmonster at about waitmonster + 4 s.
 		yield return new WaitForSeconds (waitmonster + 5.3f);
 
-		GameObject skapa = GameObject.FindWithTag ("Player");
-		skappos += skapa.transform.position;
-		clone = Instantiate(prefab, skappos, skapa.transform.rotation);
+		GameObject player = GameObject.FindWithTag ("Player");
+		skappos += player.transform.position;
+		clone = Instantiate(prefab, skappos, player.transform.rotation);
 	}
 
 	public virtual IEnumerator hintmonster () 
